@@ -48,9 +48,7 @@ public class User_ExamLog : System.Web.UI.Page
     private void CreatePage(int UserID)
     {
         ClearTable();
-        // UNION removes duplicate rows, so if both subqueries return the same count the sum counts
-        // it once; UNION ALL would add both.
-        string Sql = "SELECT SUM(JS) FROM (SELECT COUNT(*) AS JS FROM ExamReplyLog A INNER JOIN ExamLog B ON A.ExamLogID=B.ExamLogID WHERE A.UserID={0} AND A.IsReplyEnd='TRUE' UNION SELECT COUNT(*) AS JS FROM RandExamReplyLog A INNER JOIN RandExamLog B ON A.RandExamLogID=B.RandExamLogID WHERE A.UserID={0} AND A.IsReplyEnd='TRUE')";
+        string Sql = "SELECT SUM(JS) FROM (SELECT COUNT(*) AS JS FROM ExamReplyLog A INNER JOIN ExamLog B ON A.ExamLogID=B.ExamLogID WHERE A.UserID={0} AND A.IsReplyEnd='TRUE' UNION ALL SELECT COUNT(*) AS JS FROM RandExamReplyLog A INNER JOIN RandExamLog B ON A.RandExamLogID=B.RandExamLogID WHERE A.UserID={0} AND A.IsReplyEnd='TRUE')";
         // The second UserID is surplus, since the text only uses {0}.
         Sql = string.Format(Sql, UserID,UserID);
         DataTable dt = ExamBible.Userdb.CreateDataTable(Sql);
