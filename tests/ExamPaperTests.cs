@@ -8,7 +8,8 @@ public class ExamPaperTests
 
     static Site SignedInWithExam()
     {
-        Site.Reset("INSERT INTO ExamLog VALUES (1,'内科期中考试',100,'False','True','True');");
+        Site.Reset("INSERT INTO ExamLog VALUES (1,'内科期中考试',100,'False','True','True');" +
+            "INSERT INTO TestUser (UserNo,UserName,UserPwd,UserPower) VALUES ('1001','张三','123','2');");
         Site.Sql("TK/1.db",
             "INSERT INTO Test VALUES (1,1,0,'高血压的诊断标准是','≥140/90','≥130/80','≥160/95','','','A');" +
             "INSERT INTO Test VALUES (2,1,0,'心衰最常见的诱因','感染','劳累',NULL,NULL,NULL,'A');" +
@@ -76,6 +77,9 @@ public class ExamPaperTests
         Site site = SignedInWithExam();
         Assert.Equal("<script>alert('必须要有ExamLogID参数！')</script>", site.Page("Admin_ExamLog_ShowAllTest2.aspx"));
         Assert.EndsWith("Admin_Login.aspx", Site.Location(new Site().Get(Paper)));
+        Site examinee = new Site();
+        examinee.SignIn("1001", "123");
+        Assert.EndsWith("Admin_Login.aspx", Site.Location(examinee.Get(Paper)));
     }
 
     [Fact]
