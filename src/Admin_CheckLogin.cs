@@ -19,7 +19,6 @@ public class Admin_CheckLogin
 
     public static void Admin_LogOut(Page page)
     {
-        // The menus skip the sign-in check on postback, so the click may come with no session.
         if (page.Session["UserID"] != null)
         {
             ExamBible.Online.Del(int.Parse(page.Session["UserID"].ToString()));

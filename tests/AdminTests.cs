@@ -74,6 +74,7 @@ public class AdminTests
             Site site = SignedIn("");
             string page = site.Page(menu);
             Assert.Contains("<a id=\"btnLogOut\"", page);
+            Assert.EndsWith("Admin_Login.aspx", Site.Location(new Site().PostBack(menu, page)));
             Assert.Contains("window.open('Admin_Login.aspx','_top')", Site.Body(site.PostBack(menu, page, "__EVENTTARGET", "btnLogOut")));
             Assert.EndsWith("Admin_Login.aspx", Site.Location(site.Get(menu)));
         }

@@ -49,11 +49,11 @@ public class Admin_TK_Index : System.Web.UI.Page, System.Web.SessionState.IRequi
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Title, frames and login checks run only on the first request; postbacks keep the state
-        // already set.
+        // The login check runs on every request; title and frames only on the first, postbacks
+        // keep the state already set.
+        Admin_CheckLogin.CheckLogin(this);
         if (!IsPostBack)
         {
-            Admin_CheckLogin.CheckLogin(this);
             if (Request.QueryString["GoUrl"] != null)
             {
                 string goUrl = Request.QueryString["GoUrl"].ToString();

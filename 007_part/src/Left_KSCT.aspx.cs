@@ -11,11 +11,8 @@ public partial class Admin_Left_KSCT : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Checked only on first load; postbacks rely on that check and skip Admin_CheckLogin.
-        if (!IsPostBack)
-        {
-            Admin_CheckLogin.CheckLogin(this);
-        }
+        // Checked on every request, postbacks included.
+        Admin_CheckLogin.CheckLogin(this);
     }
     protected void btnLogOut_Click(object sender, EventArgs e)
     {

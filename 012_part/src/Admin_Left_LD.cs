@@ -10,12 +10,8 @@ public partial class Admin_Left_LD : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        // The sign-in check runs only on first load; postbacks, including the log-out click, do
-        // not repeat it.
-        if (!IsPostBack)
-        {
-            Admin_CheckLogin.CheckLogin(this);
-        }
+        // The sign-in check runs on every request, postbacks (the log-out click) included.
+        Admin_CheckLogin.CheckLogin(this);
     }
     protected void btnLogOut_Click(object sender, EventArgs e)
     {
