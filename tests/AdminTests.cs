@@ -30,15 +30,25 @@ public class AdminTests
     {
         Site site = SignedIn("INSERT INTO TKClass VALUES (1,'医学',1); INSERT INTO TK VALUES (1,1,'内科学',1); INSERT INTO TK VALUES (2,1,'外科学',2);");
         Site.Sql("TK/1.db", "INSERT INTO Source VALUES (1,'教材',1); INSERT INTO Subject VALUES (1,'心血管',1);" +
-            "INSERT INTO Chapter VALUES (1,1,1,'高血压',1);", "TK.sql");
+            "INSERT INTO Chapter VALUES (1,1,1,'高血压',1); INSERT INTO Source VALUES (2,'真题',2); INSERT INTO Chapter VALUES (2,2,1,'冠心病',2);", "TK.sql");
         Site.Sql("TK/2.db", "", "TK.sql");
         string url = "Admin_TK_Left.aspx?GoUrl=Admin_TK_Test_Manage.aspx";
         string tree = site.Page(url);
-        foreach (string path in new[] { "0", "0_0", "0_0_0", "0_0_0_0" })
+        foreach (string path in new[] { "0", "0_0", "0_0_0" })
         {
             tree = Site.Body(site.PostBack(url, tree, "__EVENTTARGET", "TreeView1", "__EVENTARGUMENT", "sel|" + path));
         }
+        // Another administrator opens the other bank before this one picks the subject.
+        Site other = new Site();
+        other.SignIn("admin", "admin");
+        string otherTree = other.Page(url);
+        foreach (string path in new[] { "0", "0_1" })
+        {
+            otherTree = Site.Body(other.PostBack(url, otherTree, "__EVENTTARGET", "TreeView1", "__EVENTARGUMENT", "sel|" + path));
+        }
+        tree = Site.Body(site.PostBack(url, tree, "__EVENTTARGET", "TreeView1", "__EVENTARGUMENT", "sel|0_0_0_0"));
         Assert.Contains("href=\"Admin_TK_Test_Manage.aspx?TKID=1&amp;Srcid=1&amp;Sbjid=1&amp;Cptid=1&amp;Name=%e9%ab%98%e8%a1%80%e5%8e%8b\" target=\"right\"", tree);
+        Assert.DoesNotContain("冠心病", tree);
         Assert.Contains("外科学", tree);
         Assert.DoesNotContain("此项无子结点", tree);
         Assert.Contains("此项无子结点", Site.Body(site.PostBack(url, tree, "__EVENTTARGET", "TreeView1", "__EVENTARGUMENT", "sel|0_1")));

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using ExamBible;
+using Mono.Data.Sqlite;
 public partial class Admin_TK_Left : System.Web.UI.Page
 {
     private const string CONST_TKCLASS = "TKClass";
@@ -15,13 +16,13 @@ public partial class Admin_TK_Left : System.Web.UI.Page
     private const string CONST_SUBJECT="Subject";
     private const string CONST_CHAPTER="Chapter";
     /// <summary>
-    /// Static, so one copy is shared by every request in the application and kept between
-    /// postbacks; deeper levels read the ids stored when a higher level was picked.
+    /// Kept in this page's ViewState, so each user's tree keeps its own ids between postbacks;
+    /// deeper levels read the ids stored when a higher level was picked.
     /// </summary>
-    private static int F_TKID;
-    private static int F_Srcid;
-    private static int F_Sbjid;
-    private static int F_Cptid;
+    private int F_TKID { get { return Convert.ToInt32(ViewState["F_TKID"]); } set { ViewState["F_TKID"] = value; } }
+    private int F_Srcid { get { return Convert.ToInt32(ViewState["F_Srcid"]); } set { ViewState["F_Srcid"] = value; } }
+    private int F_Sbjid { get { return Convert.ToInt32(ViewState["F_Sbjid"]); } set { ViewState["F_Sbjid"] = value; } }
+    private int F_Cptid { get { return Convert.ToInt32(ViewState["F_Cptid"]); } set { ViewState["F_Cptid"] = value; } }
     protected void Page_Load(object sender, EventArgs e)
     {
         // The login check runs on every request, postbacks included.
@@ -157,11 +158,12 @@ public partial class Admin_TK_Left : System.Web.UI.Page
     #region 科目->章节
     private void AddNodesOfChapter(TreeNode selNode, string Sbjid, string url) {
         TreeNode node;
-        string strSQL = "SELECT Cptid,Chapter FROM Chapter WHERE Sbjid={0} ORDER BY Sortid";
+        // Only the chapters of the picked source, as in the subject list above.
+        string strSQL = "SELECT Cptid,Chapter FROM Chapter WHERE Sbjid={0} AND Srcid=@Srcid ORDER BY Sortid";
         int sbjidValue;
         int.TryParse(Sbjid, out sbjidValue);
         strSQL=string.Format(strSQL,sbjidValue);
-        DataTable dt = db.CreateDataTable(strSQL, F_TKID);
+        DataTable dt = db.CreateDataTable(strSQL, F_TKID, new SqliteParameter("@Srcid", F_Srcid));
         if (dt.Rows.Count > 0) {
             string Cptid;
             foreach (DataRow drw in dt.Rows) {
