@@ -45,10 +45,9 @@ public class Admin_ExamLog_ShowAllTest2 : System.Web.UI.Page, System.Web.Session
     }
 
     /// <summary>
-    /// Static, so the layout choice is shared by every request and user of this page in the
-    /// application domain, not kept per session.
+    /// Kept in this page's ViewState, so the export uses the layout this user picked.
     /// </summary>
-    static bool IsOneLine;
+    bool IsOneLine { get { return Convert.ToBoolean(ViewState["IsOneLine"]); } set { ViewState["IsOneLine"] = value; } }
 
     protected void Page_Load(object sender, EventArgs e)
     {
