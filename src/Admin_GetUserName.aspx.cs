@@ -22,21 +22,18 @@ public class Admin_GetUserName : System.Web.UI.Page, System.Web.SessionState.IRe
     }
     
     protected void Page_Load(object sender, EventArgs e) {
-        string str;
-        {
-            str = "无此用户";
-            string str1 = Request["UserNo"];
-            if ((str1 != "")) {
-                str1 = ExamBible.prg.Text2Html(str1);
-                string str2 = "SELECT [UserName] FROM [TestUser] WHERE [UserNo]=\'{0}\'";
-                string safeUserNo = (str1 == null) ? null : str1.Replace("'", "''");
-                str2 = string.Format(str2, safeUserNo);
-                System.Data.DataTable dataTable = ExamBible.Userdb.CreateDataTable(str2);
-                if ((dataTable.Rows.Count > 0)) {
-                    str = dataTable.Rows[0][0].ToString();
-                }
+        string UserName = "无此用户";
+        string UserNo = Request["UserNo"];
+        if (UserNo != "") {
+            UserNo = ExamBible.prg.Text2Html(UserNo);
+            string strSQL = "SELECT [UserName] FROM [TestUser] WHERE [UserNo]='{0}'";
+            string safeUserNo = (UserNo == null) ? null : UserNo.Replace("'", "''");
+            strSQL = string.Format(strSQL, safeUserNo);
+            System.Data.DataTable dataTable = ExamBible.Userdb.CreateDataTable(strSQL);
+            if (dataTable.Rows.Count > 0) {
+                UserName = dataTable.Rows[0][0].ToString();
             }
-            Response.Write(str);
         }
+        Response.Write(UserName);
     }
 }
