@@ -242,8 +242,7 @@ public partial class Admin_TK_Left : System.Web.UI.Page
     #endregion
     #region 折叠其它分支
     private void CollapsedOtherNodes(TreeNode selNode) {
-        TreeNode parNode=new TreeNode();
-        parNode = selNode.Parent;
+        TreeNode parNode = selNode.Parent;
         // Root nodes have no parent, so the top level is reset instead of the siblings.
         if(parNode==null) {
             foreach (TreeNode node in TreeView1.Nodes) {
@@ -268,8 +267,7 @@ public partial class Admin_TK_Left : System.Web.UI.Page
     }
     #endregion
     protected void TreeView1_SelectedNodeChanged(object sender, EventArgs e) {
-        TreeNode selNode = new TreeNode();
-        selNode=TreeView1.SelectedNode;
+        TreeNode selNode = TreeView1.SelectedNode;
         // Children are cleared first so picking the same node again reloads it instead of adding
         // duplicates.
         selNode.ChildNodes.Clear();
