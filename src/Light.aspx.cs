@@ -19,7 +19,7 @@ public partial class Light : System.Web.UI.Page
     /// repeated calls keep appending, and duplicate digits in the input yield duplicate entries.
     /// </summary>
     public static List<string> list = new List<string>();
-    public static void Func(char[] n, int beg, int end)
+    public static void Permute(char[] n, int beg, int end)
     {
         if (beg == end)
         {
@@ -40,7 +40,7 @@ public partial class Light : System.Web.UI.Page
             for (int i = beg; i <= end; i++)
             {
                 Swap(n, beg,i);
-                Func(n, beg + 1, end);
+                Permute(n, beg + 1, end);
                 // Swapping back restores the array so the next iteration starts from the same
                 // ordering.
                 Swap(n, beg, i);
@@ -56,7 +56,7 @@ public partial class Light : System.Web.UI.Page
     /// <summary>
     /// 阶乘含0
     /// </summary>
-    public static int Func(int n)
+    public static int Factorial(int n)
     {
         if (n<0)
         {
@@ -69,7 +69,7 @@ public partial class Light : System.Web.UI.Page
         else
         {
             // Overflows int above 12, since 13! exceeds int.MaxValue.
-            return n*Func(n-1);
+            return n*Factorial(n-1);
         }
     }
 }

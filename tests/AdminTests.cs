@@ -95,16 +95,16 @@ public class AdminTests
     {
         Assert.Equal(200, (int)new Site().Get("Light.aspx").StatusCode);
         Light.list.Clear();
-        Light.Func("1234".ToCharArray(), 0, 3);
+        Light.Permute("1234".ToCharArray(), 0, 3);
         Assert.Equal(18, Light.list.Count);
         Assert.Equal(18, Light.list.Distinct().Count());
         Assert.DoesNotContain(Light.list, permutation => permutation[2] == '4');
         Light.list.Clear();
-        Light.Func("1235".ToCharArray(), 0, 3);
+        Light.Permute("1235".ToCharArray(), 0, 3);
         Assert.DoesNotContain(Light.list, permutation => permutation.Contains("35") || permutation.Contains("53"));
         Assert.Contains("1325", Light.list);
-        Assert.Equal(120, Light.Func(5));
-        Assert.Equal(1, Light.Func(0));
-        Assert.Throws<System.ArgumentException>(() => Light.Func(-1));
+        Assert.Equal(120, Light.Factorial(5));
+        Assert.Equal(1, Light.Factorial(0));
+        Assert.Throws<System.ArgumentException>(() => Light.Factorial(-1));
     }
 }
